@@ -84,7 +84,7 @@ namespace Garbebex.Apps.TrayFeeder.Forms {
 			// ckb_Preview
 			// 
 			this.ckb_Preview.AutoSize = true;
-			this.ckb_Preview.DataBindings.Add(new System.Windows.Forms.Binding("CheckState", this.settingsBindingSource, "EnablePreview", true));
+			this.ckb_Preview.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.settingsBindingSource, "EnablePreview", true));
 			this.ckb_Preview.Location = new System.Drawing.Point(221, 40);
 			this.ckb_Preview.Name = "ckb_Preview";
 			this.ckb_Preview.RightToLeft = System.Windows.Forms.RightToLeft.No;
@@ -119,7 +119,7 @@ namespace Garbebex.Apps.TrayFeeder.Forms {
 			// ckb_ShowBalloons
 			// 
 			this.ckb_ShowBalloons.AutoSize = true;
-			this.ckb_ShowBalloons.DataBindings.Add(new System.Windows.Forms.Binding("CheckState", this.settingsBindingSource, "ShowBalloons", true));
+			this.ckb_ShowBalloons.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.settingsBindingSource, "ShowBalloons", true));
 			this.ckb_ShowBalloons.Location = new System.Drawing.Point(14, 39);
 			this.ckb_ShowBalloons.Name = "ckb_ShowBalloons";
 			this.ckb_ShowBalloons.RightToLeft = System.Windows.Forms.RightToLeft.No;

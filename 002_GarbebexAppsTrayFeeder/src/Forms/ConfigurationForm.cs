@@ -61,6 +61,8 @@ namespace Garbebex.Apps.TrayFeeder.Forms {
 			LoadSettings();
 
 			_cache = new Dictionary<string, string>();
+			// The updater thread marshals onto this form with Invoke, which needs the handle.
+			CreateHandle();
 			_updaterThread = new Thread(new ThreadStart(ThreadRoutine));
 			_updaterThread.IsBackground = true;
 			_updaterThread.Start();

@@ -1,0 +1,21 @@
+using System;
+using System.Windows.Forms;
+
+using Garbebex.Apps.TrayFeeder.Forms;
+
+namespace Garbebex.Apps.TrayFeeder
+{
+    static class Program
+    {
+        /// <summary>
+        /// The main entry point for the application.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new ConfigurationForm());
+        }
+    }
+}
