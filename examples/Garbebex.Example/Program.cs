@@ -21,7 +21,7 @@ namespace Garbebex.Example
 
     /// <summary>
     /// Calls the Garbebex.Shared.Common library as a caller would and prints what came back.
-    /// Usage: Garbebex.Example.exe [server [user password]]
+    /// Usage: Garbebex.Example.exe [server user password]
     /// </summary>
     public static class Program
     {
@@ -47,6 +47,12 @@ namespace Garbebex.Example
             Logger.LogMessage("The example ran.", logFile);
             string[] logLines = File.ReadAllLines(logFile);
             Console.WriteLine("Logged to " + logFile + ": " + logLines[logLines.Length - 1]);
+
+            if (args.Length >= 3)
+            {
+                string server = SqlHelper.CreateConnectionString(args[0], "master", args[1], args[2], "Garbebex.Example");
+                Console.WriteLine("Database version of " + args[0] + ": " + SqlHelper.CheckDatabaseVersion(server));
+            }
         }
     }
 }
