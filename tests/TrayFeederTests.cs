@@ -237,8 +237,10 @@ namespace Garbebex.Tests
             Assert.True(form.Visible, "visible");
             Assert.Equal(FormWindowState.Normal, form.WindowState);
 
+            NotifyIcon icon = Ui.Field<NotifyIcon>(form, "notifyIcon1");
             Menu(form)[6].PerformClick();
             Assert.True(form.IsDisposed, "disposed");
+            Assert.False(icon.Visible);
         }
 
         [Fact]

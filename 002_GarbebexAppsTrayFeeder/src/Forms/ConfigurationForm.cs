@@ -407,9 +407,12 @@ namespace Garbebex.Apps.TrayFeeder.Forms {
 		}
 
 		private void ExitClick(object sender, EventArgs e) {
-			// Disposing the form ends the message loop. The updater and icon threads are
-			// background threads, so they do not keep the process alive.
+			// The tray icon is hidden before the form is disposed, and Application.Exit ends the
+			// message loop. The updater and icon threads are background threads, so they do not
+			// keep the process alive.
+			notifyIcon1.Visible = false;
 			Dispose();
+			Application.Exit();
 		}
 
 		private static void MenuItemClicked(object sender, ToolStripItemClickedEventArgs e) {
