@@ -141,7 +141,11 @@ namespace Garbebex.Tests
 
         private ConfigurationForm StartWith(int items, bool preview, params Bookmark[] feeds)
         {
-            SettingsManager.Instance().Settings = new Settings(5, false, items, preview, feeds.ToList());
+            SettingsManager.Instance().LoadSettings();
+            Settings settings = SettingsManager.Instance().Settings;
+            settings.NumberOfItems = items;
+            settings.EnablePreview = preview;
+            settings.Feeds.AddRange(feeds);
             Assert.Equal(string.Empty, SettingsManager.Instance().SaveSettings());
             // As Application.Run in Program.Main: the form is shown, and starts hidden in the tray.
             ConfigurationForm form = new ConfigurationForm();

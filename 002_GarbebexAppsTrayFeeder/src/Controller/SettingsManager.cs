@@ -18,7 +18,7 @@ namespace Garbebex.Apps.TrayFeeder.Controller
         /// <summary>
         /// The settings in use
         /// </summary>
-        public Settings Settings { get; set; }
+        public Settings Settings { get; private set; }
 
         private SettingsManager()
         {
