@@ -184,6 +184,12 @@ namespace Garbebex.Tests
             Assert.Equal(7, SettingsManager.Instance().Settings.NumberOfItems);
             Assert.False(SettingsManager.Instance().Settings.ShowBalloons);
             Assert.Equal(new Bookmark("News", "http://127.0.0.1/news"), SettingsManager.Instance().Settings.Feeds.Single());
+
+            // A file where the folder should be: the error comes back for the form to show.
+            Directory.Delete(_server.AppData, true);
+            File.WriteAllText(_server.AppData, "");
+            Assert.NotEmpty(SettingsManager.Instance().SaveSettings());
+            File.Delete(_server.AppData);
         }
 
         [Fact]
