@@ -31,15 +31,24 @@ namespace Garbebex.Shared.Common.Logging
 
         //----------------------------------------------------------------------------
         /// <summary>
-        /// Gets or sets the log file.
+        /// Gets or sets the log file. Each thread has its own, so one thread's file is not written by another.
         /// </summary>
         /// <value>The log file.</value>
         //----------------------------------------------------------------------------
+        [ThreadStatic]
         static private FileInfo _logFile;
 
         //----------------------------------------------------------------------------
         /// <summary>
-        /// Gets or sets the caller info. It's the name of the class that is calling Log methods.
+        /// The lock that lets one thread at a time write to a log file.
+        /// </summary>
+        //----------------------------------------------------------------------------
+        static private readonly object _writeLock = new object();
+
+        //----------------------------------------------------------------------------
+        /// <summary>
+        /// Gets or sets the caller info: the class at the bottom of the stack when the Logger was first used.
+        /// It stands in where <see cref="_GetCallerInfo"/> finds no caller.
         /// </summary>
         /// <value>The caller info.</value>
         //----------------------------------------------------------------------------
@@ -203,14 +212,14 @@ namespace Garbebex.Shared.Common.Logging
                     _logFile = new FileInfo(fileName);
                 }
 
-                lock (_logFile)
+                lock (_writeLock)
                 {
                     StringBuilder sw = new StringBuilder();
                     sw.Append(DateTime.Now.ToString("dd-MM-yyyy HH:mm:ss.fff"));
                     sw.Append("\t");
                     sw.Append(level.ToString());
                     sw.Append("\t");
-                    sw.Append(_callerInfo);
+                    sw.Append(_GetCallerInfo());
                     sw.Append("\t");
                     sw.Append(message);
 
@@ -259,17 +268,16 @@ namespace Garbebex.Shared.Common.Logging
                 {
                     _logFile = new FileInfo(logfile);
                 }
-                lock (_logFile)
+                lock (_writeLock)
                 {
                     StringBuilder sw = new StringBuilder();
                     sw.Append(DateTime.Now.ToString("dd-MM-yyyy HH:mm:ss.fff"));
                     sw.Append("\t");
                     sw.Append(level.ToString());
                     sw.Append("\t");
-                    sw.Append(_callerInfo);
+                    sw.Append(_GetCallerInfo());
                     sw.Append("\t");
                     sw.Append(exception);
-                    sw.Append(exception.StackTrace);
 
                     TextWriter logTW = null;
                     try
@@ -293,6 +301,24 @@ namespace Garbebex.Shared.Common.Logging
             {
                 throw;
             }
+        }
+
+        //----------------------------------------------------------------------------
+        /// <summary>
+        /// Gets the name of the class that called the Log methods: the first one on the stack that isn't the Logger.
+        /// </summary>
+        //----------------------------------------------------------------------------
+        static private string _GetCallerInfo()
+        {
+            foreach (StackFrame frame in new StackTrace().GetFrames())
+            {
+                Type type = frame.GetMethod().DeclaringType;
+                if (type != null && type != typeof(Logger))
+                {
+                    return type.Name;
+                }
+            }
+            return _callerInfo;
         }
         #endregion
 
