@@ -133,6 +133,7 @@ namespace Garbebex.Tests
                 { "Microsoft SQL Server 2008 (SP1) - 10.0.2531.0 (X64)", DatabaseVersion.MSSQL2008 },
                 { "Microsoft SQL Server 2008 R2 (RTM) - 10.50.1600.1 (X64)", DatabaseVersion.MSSQL2008R2 },
                 { "Microsoft SQL Server 2012 - 11.0.2100.60 (X64)", DatabaseVersion.OTHER },
+                { "Microsoft SQL Server 2016 (SP2) - 13.0.5026.0 (X64) Standard Edition (64-bit) on Windows Server 2016 Standard 10.0 <X64>", DatabaseVersion.OTHER },
             };
             foreach (KeyValuePair<string, DatabaseVersion> version in versions)
             {

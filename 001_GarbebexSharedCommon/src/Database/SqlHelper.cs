@@ -1,6 +1,7 @@
 using System;
 using System.Data.Common;
 using System.Data.SqlClient;
+using System.Text.RegularExpressions;
 
 namespace Garbebex.Shared.Common.Database
 {
@@ -242,21 +243,24 @@ namespace Garbebex.Shared.Common.Database
                     //Query the return. NOTE: The result is guarenteed to be a string.
                     string results = (string) sqlCmd.ExecuteScalar();
 
-                    //Check if the databaseString contains 8.00
-                    if (results.Contains("8.00")) //8.x.x
+                    //The version number is the first one in the banner; the rest (such as the host's OS version) is not compared.
+                    string version = Regex.Match(results, @"\d+\.\d+\.\d+").Value;
+
+                    //Check if the version number starts with 8.00
+                    if (version.StartsWith("8.00.")) //8.x.x
                     {
                         //Set the return type
                         databaseVersion = DatabaseVersion.MSSQL2000;
                     }
-                    else if (results.Contains("9.00"))  //9.x.x
+                    else if (version.StartsWith("9.00."))  //9.x.x
                     {
                         databaseVersion = DatabaseVersion.MSSQL2005;
                     }
-                    else if (results.Contains("10.0"))  //10.0.x
+                    else if (version.StartsWith("10.0."))  //10.0.x
                     {
                         databaseVersion = DatabaseVersion.MSSQL2008;
                     }
-                    else if (results.Contains("10.50"))  //10.50.x
+                    else if (version.StartsWith("10.50."))  //10.50.x
                     {
                         databaseVersion = DatabaseVersion.MSSQL2008R2;
                     }
