@@ -31,7 +31,7 @@ namespace Garbebex.Shared.Common.Validation
             
             Match m = Regex.Match(emailaddress, @"^([a-zA-Z0-9_\-\.]+)@((\[[0-9]{1,3}" +
                             @"\.[0-9]{1,3}\.[0-9]{1,3}\.)|(([a-zA-Z0-9\-]+\" +
-                            @".)+))([a-zA-Z]{2,4}|[0-9]{1,3})(\]?)$");
+                            @".)+))([a-zA-Z]{2,}|[0-9]{1,3})(\]?)$");
       
             return (m.Success);
         }
@@ -48,8 +48,9 @@ namespace Garbebex.Shared.Common.Validation
         public static bool ValidateUrl(string url)
         {
             string baseMatcher = @"^(https?://)"
-            + @"([0-9a-z_!~*'()-/]+\.)*";
-            return Regex.IsMatch(url, baseMatcher);
+            + @"([0-9a-z_!~*'()-]+\.)*[0-9a-z][0-9a-z-]*" // the host
+            + @"(:[0-9]{1,5})?(/\S*)?$";                    // an optional port and path
+            return Regex.IsMatch(url, baseMatcher, RegexOptions.IgnoreCase);
         }
     }
 }
