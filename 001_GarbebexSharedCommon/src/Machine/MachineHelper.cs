@@ -1,6 +1,7 @@
 #region Namespaces
 
 using System;
+using System.Net;
 using System.Net.NetworkInformation;
 using Microsoft.Win32;
 
@@ -43,8 +44,9 @@ namespace Garbebex.Shared.Common.Machine
                     case 6:
                         if (vs.Minor == 0)
                             return OSVersion.VISTA_SERVER2008;
-                        else
+                        else if (vs.Minor == 1)
                             return OSVersion.WIN7_SERVER2008R2;
+                        break;
                 }
             }
             return OSVersion.UNKNOWN;
@@ -66,6 +68,15 @@ namespace Garbebex.Shared.Common.Machine
             foreach (TcpConnectionInformation tcpi in tcpConnInfoArray)
             {
                 if (tcpi.LocalEndPoint.Port == port)
+                {
+                    isAvailable = false;
+                    break;
+                }
+            }
+            // A port that a server listens on is taken too, even with no connection on it.
+            foreach (IPEndPoint listener in ipGlobalProperties.GetActiveTcpListeners())
+            {
+                if (listener.Port == port)
                 {
                     isAvailable = false;
                     break;
