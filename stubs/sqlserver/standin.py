@@ -123,6 +123,7 @@ class Handler(socketserver.BaseRequestHandler):
         self.database = database
         size = str(self.packet_size)
         reply = token(0xE3, b'\x01' + b_varchar(name) + b_varchar('master'))
+        reply += token(0xE3, b'\x07\x05' + COLLATION + b'\x00')
         reply += token(0xAD, b'\x01' + version[::-1] + b_varchar('Microsoft SQL Server') + bytes([10, 50, 6, 64]))
         reply += token(0xE3, b'\x04' + b_varchar(size) + b_varchar('4096'))
         self.send(reply + done())

@@ -29,10 +29,11 @@ namespace Garbebex.Shared.Common.Database
                 {
                     try
                     {
-                        //Find the value of the field with the same name in the datarecord
-                        property.SetValue(target, reader[property.Name], null);
+                        //Find the value of the field with the same name in the datarecord; a database null gives null
+                        object value = reader[property.Name];
+                        property.SetValue(target, value == DBNull.Value ? null : value, null);
                     }
-                    catch (Exception) { } // Accept if a field was not found
+                    catch (IndexOutOfRangeException) { } // Accept if a field was not found
                 }
 
                 return target;
