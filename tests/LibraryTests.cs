@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading;
 using System.Xml.Serialization;
 
 using Garbebex.Shared.Common;
@@ -70,7 +71,18 @@ namespace Garbebex.Tests
             Assert.EndsWith("\tfirst message", lines[0]);
             Assert.Contains("\tERROR\t", lines[1]);
             Assert.Contains("System.InvalidOperationException: broken thing", lines[1]);
+
+            // Two threads at once, each to its own file: every entry lands in its own file.
+            string other = Path.GetTempFileName();
+            Thread thread = new Thread(() => { for (int i = 0; i < 300; i++) Logger.LogMessage("to other", other); });
+            thread.Start();
+            for (int i = 0; i < 300; i++) Logger.LogException(new InvalidOperationException("to file"), file);
+            thread.Join();
+            Assert.Equal(300, File.ReadAllLines(other).Length);
+            Assert.DoesNotContain("to file", File.ReadAllText(other));
+            Assert.DoesNotContain("to other", File.ReadAllText(file));
             File.Delete(file);
+            File.Delete(other);
         }
 
         [Fact]
@@ -96,6 +108,9 @@ namespace Garbebex.Tests
             Assert.True(FieldValidator.ValidateUrl("http://example.org/feed.xml"));
             Assert.True(FieldValidator.ValidateUrl("https://example.org/"));
             Assert.False(FieldValidator.ValidateUrl("ftp://example.org/feed.xml"));
+            Assert.True(FieldValidator.ValidateUrl("http://127.0.0.1:8000/feed.xml?page=2"));
+            Assert.False(FieldValidator.ValidateUrl("http://"));
+            Assert.False(FieldValidator.ValidateUrl("http://not a url"));
         }
 
         [Fact]
