@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Garbebex.Apps.TrayFeeder.Model;
 using System.Diagnostics;
+using Ganss.Xss;
 
 namespace Garbebex.Apps.TrayFeeder.Forms
 {
@@ -96,7 +97,8 @@ namespace Garbebex.Apps.TrayFeeder.Forms
             this.InitializeComponent();
             if (!string.IsNullOrEmpty(item.Description))
             {
-                web_RssItem.DocumentText = item.Description.Trim();
+                // The feed's HTML comes from outside, so scripts and other active content are removed first.
+                web_RssItem.DocumentText = new HtmlSanitizer().Sanitize(item.Description.Trim());
             }
             else
             {
