@@ -258,8 +258,9 @@ namespace Garbebex.Apps.TrayFeeder.Forms {
 
 		private void UpdateChannels() {
 			// This is reached from the background updater thread, so the menu rebuild is
-			// marshalled onto the UI thread before it touches the ContextMenuStrip.
-			if (notifyIcon1.ContextMenuStrip.InvokeRequired) {
+			// marshalled onto the UI thread before it touches the ContextMenuStrip. The form is
+			// asked, because the menu has no handle of its own until it is first opened.
+			if (InvokeRequired) {
 				UpdateChannelsCallback invoke = new UpdateChannelsCallback(UpdateContextMenu);
 				Invoke(invoke);
 			} else {
@@ -362,6 +363,7 @@ namespace Garbebex.Apps.TrayFeeder.Forms {
 					if (SettingsManager.Instance().Settings.ShowBalloons) {
 						notifyIcon1.ShowBalloonTip(1, "New articles", "There are new articles in one or more channels.", ToolTipIcon.Info);
 					}
+					hasNewItems = false;
 				}
 			}
 
