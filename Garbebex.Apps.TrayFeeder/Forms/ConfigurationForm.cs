@@ -92,9 +92,7 @@ namespace Garbebex.Apps.TrayFeeder.Forms {
 		private void notifyIcon1_Click(object sender, EventArgs e) {
 			// A click stops the animation and restores the first frame as the resting icon.
 			_iconLoop = false;
-			if (!_iconLoop) {
-				notifyIcon1.Icon = _icons[0];
-			}
+			notifyIcon1.Icon = _icons[0];
 		}
 
 		private void btn_Save_Click(object sender, EventArgs e) {
