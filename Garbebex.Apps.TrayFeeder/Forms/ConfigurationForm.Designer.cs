@@ -20,7 +20,7 @@ namespace Garbebex.Apps.TrayFeeder.Forms {
 			this.lbl_NumberOfFeeds = new System.Windows.Forms.Label();
 			this.nud_TimerValue = new System.Windows.Forms.NumericUpDown();
 			this.ckb_ShowBalloons = new System.Windows.Forms.CheckBox();
-			this.lbl_seconds = new System.Windows.Forms.Label();
+			this.lbl_Minutes = new System.Windows.Forms.Label();
 			this.lbl_TimerValue = new System.Windows.Forms.Label();
 			this.grpbx_Sites = new System.Windows.Forms.GroupBox();
 			this.btn_DelFeed = new System.Windows.Forms.Button();
@@ -59,7 +59,7 @@ namespace Garbebex.Apps.TrayFeeder.Forms {
 			this.grpbx_General.Controls.Add(this.lbl_NumberOfFeeds);
 			this.grpbx_General.Controls.Add(this.nud_TimerValue);
 			this.grpbx_General.Controls.Add(this.ckb_ShowBalloons);
-			this.grpbx_General.Controls.Add(this.lbl_seconds);
+			this.grpbx_General.Controls.Add(this.lbl_Minutes);
 			this.grpbx_General.Controls.Add(this.lbl_TimerValue);
 			this.grpbx_General.Location = new System.Drawing.Point(3, 3);
 			this.grpbx_General.Name = "grpbx_General";
@@ -130,14 +130,14 @@ namespace Garbebex.Apps.TrayFeeder.Forms {
 			this.ckb_ShowBalloons.UseVisualStyleBackColor = true;
 			this.ckb_ShowBalloons.CheckedChanged += new System.EventHandler(this.controls_ValueChanged);
 			// 
-			// lbl_seconds
+			// lbl_Minutes
 			// 
-			this.lbl_seconds.AutoSize = true;
-			this.lbl_seconds.Location = new System.Drawing.Point(164, 17);
-			this.lbl_seconds.Name = "lbl_seconds";
-			this.lbl_seconds.Size = new System.Drawing.Size(43, 13);
-			this.lbl_seconds.TabIndex = 3;
-			this.lbl_seconds.Text = "minutes";
+			this.lbl_Minutes.AutoSize = true;
+			this.lbl_Minutes.Location = new System.Drawing.Point(164, 17);
+			this.lbl_Minutes.Name = "lbl_Minutes";
+			this.lbl_Minutes.Size = new System.Drawing.Size(43, 13);
+			this.lbl_Minutes.TabIndex = 3;
+			this.lbl_Minutes.Text = "minutes";
 			// 
 			// lbl_TimerValue
 			// 
@@ -340,7 +340,7 @@ namespace Garbebex.Apps.TrayFeeder.Forms {
 			this.Name = "ConfigurationForm";
 			this.Text = "Configuration - TrayFeeder";
 			this.WindowState = System.Windows.Forms.FormWindowState.Minimized;
-			this.Resize += new System.EventHandler(this.TrayMinimizerForm_Resize);
+			this.Resize += new System.EventHandler(this.ConfigurationForm_Resize);
 			this.grpbx_General.ResumeLayout(false);
 			this.grpbx_General.PerformLayout();
 			((System.ComponentModel.ISupportInitialize)(this.nud_NumberOfFeeds)).EndInit();
@@ -357,7 +357,7 @@ namespace Garbebex.Apps.TrayFeeder.Forms {
 		#endregion
 
 		private System.Windows.Forms.GroupBox grpbx_General;
-		private System.Windows.Forms.Label lbl_seconds;
+		private System.Windows.Forms.Label lbl_Minutes;
 		private System.Windows.Forms.Label lbl_TimerValue;
 		private System.Windows.Forms.CheckBox ckb_ShowBalloons;
 		private System.Windows.Forms.GroupBox grpbx_Sites;

@@ -76,7 +76,7 @@ namespace Garbebex.Apps.TrayFeeder.Forms {
 		/// Minimizing hides the window, so it is reachable only through the tray icon. Restoring to
 		/// Normal shows it again.
 		/// </summary>
-		private void TrayMinimizerForm_Resize(object sender, EventArgs e) {
+		private void ConfigurationForm_Resize(object sender, EventArgs e) {
 			if (FormWindowState.Minimized == WindowState) {
 				Visible = false;
 			} else if (WindowState == FormWindowState.Normal) {
@@ -157,19 +157,19 @@ namespace Garbebex.Apps.TrayFeeder.Forms {
 			// The selected row is matched to a bookmark by the text in the Name column. The first
 			// bookmark with that name is the one taken.
 			if (dgv_Feeds.SelectedRows.Count > 0) {
-				Bookmark deletar = null;
+				Bookmark selected = null;
 
 				// Percorre a coleo de bookmarks para encontrar o bookmars desejado
 				foreach (Bookmark bkmrk in SettingsManager.Instance().Settings.Feeds) {
 					// compara os bookmarks
 					if (bkmrk.Name.Equals(dgv_Feeds.SelectedRows[0].Cells[0].Value.ToString())) {
 						// encontrou, sai do lao
-						deletar = bkmrk;
+						selected = bkmrk;
 						break;
 					}
 				}
 				// remove o bookmark da coleo de bookmarks das configuraes atuais
-				SettingsManager.Instance().Settings.Feeds.Remove(deletar);
+				SettingsManager.Instance().Settings.Feeds.Remove(selected);
 
 				FillGrid();
 			}
@@ -182,18 +182,18 @@ namespace Garbebex.Apps.TrayFeeder.Forms {
 		private void dgv_Feeds_CellDoubleClick(object sender, DataGridViewCellEventArgs e) {
 			// Verifica se alguma linha est selecionada
 			if (dgv_Feeds.SelectedRows.Count > 0) {
-				Bookmark deletar = null;
+				Bookmark selected = null;
 
 				// Percorre a coleo de bookmarks para encontrar o bookmars desejado
 				foreach (Bookmark bkmrk in SettingsManager.Instance().Settings.Feeds) {
 					// compara os bookmarks
 					if (bkmrk.Name.Equals(dgv_Feeds.SelectedRows[0].Cells[0].Value.ToString())) {
 						// encontrou, sai do lao
-						deletar = bkmrk;
+						selected = bkmrk;
 						break;
 					}
 				}
-				AddFeed af = new AddFeed(this, deletar);
+				AddFeed af = new AddFeed(this, selected);
 				af.ShowDialog();
 			}
 		}
