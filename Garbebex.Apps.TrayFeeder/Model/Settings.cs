@@ -70,10 +70,10 @@ namespace Garbebex.Apps.TrayFeeder.Model
         /// <summary>
         /// Constructor
         /// </summary>
-        public Settings(int timer, bool minimized, int items, bool enablePreview, List<Bookmark> feeds)
+        public Settings(int timer, bool showBalloons, int items, bool enablePreview, List<Bookmark> feeds)
         {
             this.TimerValue = timer;
-            this.ShowBalloons = minimized;
+            this.ShowBalloons = showBalloons;
             this.NumberOfItems = items;
             this.EnablePreview = enablePreview;
             this.Feeds = feeds;
