@@ -185,7 +185,6 @@ namespace Garbebex.Shared.Common.Database
         public static bool CanConnectToDatabase(string server, string database)
 		{
 			SqlConnection conn = null;
-			SqlCommand cmd = null;
 			string connectionString = CreateConnectionString(server, database, "Garbebex.Database");
 			try
 			{
@@ -199,7 +198,6 @@ namespace Garbebex.Shared.Common.Database
 			}
 			finally
 			{
-				if (cmd != null) cmd.Dispose();
 				if (conn != null)
 				{
 					conn.Close();

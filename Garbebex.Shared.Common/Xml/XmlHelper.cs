@@ -23,7 +23,6 @@ namespace Garbebex.Shared.Common.Xml
             if (string.IsNullOrEmpty(filename))
             { throw new Base.ParameterNotSuppliedException("filename"); }
 
-			TextReader reader = null;
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
             try
@@ -33,10 +32,6 @@ namespace Garbebex.Shared.Common.Xml
 			catch(Exception e)
 			{
 				throw e;
-			}
-			finally
-			{
-                if (reader != null) reader.Close();
 			}
 			return doc;
 		}
