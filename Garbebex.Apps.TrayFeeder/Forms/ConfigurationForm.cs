@@ -159,16 +159,16 @@ namespace Garbebex.Apps.TrayFeeder.Forms {
 			if (dgv_Feeds.SelectedRows.Count > 0) {
 				Bookmark selected = null;
 
-				// Percorre a coleo de bookmarks para encontrar o bookmars desejado
+				// Percorre a coleção de bookmarks para encontrar o bookmark desejado
 				foreach (Bookmark bkmrk in SettingsManager.Instance().Settings.Feeds) {
 					// compara os bookmarks
 					if (bkmrk.Name.Equals(dgv_Feeds.SelectedRows[0].Cells[0].Value.ToString())) {
-						// encontrou, sai do lao
+						// encontrou, sai do laço
 						selected = bkmrk;
 						break;
 					}
 				}
-				// remove o bookmark da coleo de bookmarks das configuraes atuais
+				// remove o bookmark da coleção de bookmarks das configurações atuais
 				SettingsManager.Instance().Settings.Feeds.Remove(selected);
 
 				FillGrid();
@@ -180,15 +180,15 @@ namespace Garbebex.Apps.TrayFeeder.Forms {
 		}
 
 		private void dgv_Feeds_CellDoubleClick(object sender, DataGridViewCellEventArgs e) {
-			// Verifica se alguma linha est selecionada
+			// Verifica se alguma linha está selecionada
 			if (dgv_Feeds.SelectedRows.Count > 0) {
 				Bookmark selected = null;
 
-				// Percorre a coleo de bookmarks para encontrar o bookmars desejado
+				// Percorre a coleção de bookmarks para encontrar o bookmark desejado
 				foreach (Bookmark bkmrk in SettingsManager.Instance().Settings.Feeds) {
 					// compara os bookmarks
 					if (bkmrk.Name.Equals(dgv_Feeds.SelectedRows[0].Cells[0].Value.ToString())) {
-						// encontrou, sai do lao
+						// encontrou, sai do laço
 						selected = bkmrk;
 						break;
 					}
@@ -199,7 +199,7 @@ namespace Garbebex.Apps.TrayFeeder.Forms {
 		}
 
 		/// <summary>
-		/// Usa a classe SettingsManager para carregar as configuraes.
+		/// Usa a classe SettingsManager para carregar as configurações.
 		/// </summary>
 		private void LoadSettings() {
 			SettingsManager.Instance().LoadSettings();
@@ -216,7 +216,7 @@ namespace Garbebex.Apps.TrayFeeder.Forms {
 		private void FillGrid() {
 			// Limpa o grid
 			dgv_Feeds.Rows.Clear();
-			// Percorre as configuraes carregas
+			// Percorre as configurações carregadas
 			foreach (Bookmark x in SettingsManager.Instance().Settings.Feeds) {
 				dgv_Feeds.Rows.Add(x.Name, x.Url);
 			}
