@@ -380,20 +380,30 @@ namespace Garbebex.Apps.TrayFeeder.Forms {
 
 		/// <summary>
 		/// This runs on its own background thread. It cycles through frames 0 to 3 every 600 ms, so
-		/// one full cycle takes about 2.4 s, and only those four slots of _icons are filled.
+		/// one full cycle takes about 2.4 s, and only those four slots of _icons are filled. Each
+		/// frame is set on the UI thread, which paints the tray icon, as UpdateChannels does for the
+		/// menu. The thread ends when Exit has disposed the form, which Invoke then refuses.
 		/// </summary>
 		private void UpdateIcon() {
 			while (true) {
 				if (_iconLoop) {
-					notifyIcon1.Icon = _icons[offset];
-					++offset;
-					// The offset wraps after index 3 so it never reaches the unfilled slots 4 and
-					// 5.
-					if (offset > 3) {
-						offset = 0;
+					try {
+						Invoke(new UpdateIconCallback(ShowNextFrame));
+					} catch (InvalidOperationException) {
+						return;
 					}
 				}
 				Thread.Sleep(600);
+			}
+		}
+
+		private void ShowNextFrame() {
+			notifyIcon1.Icon = _icons[offset];
+			++offset;
+			// The offset wraps after index 3 so it never reaches the unfilled slots 4 and
+			// 5.
+			if (offset > 3) {
+				offset = 0;
 			}
 		}
 
